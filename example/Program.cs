@@ -65,7 +65,8 @@ public static class Program
 				PlayerLoop.Frame();
 				return "";
 			case "show":
-				return Show(rest.Length > 0 ? GameObject.Find(rest) : null);
+				GameObject shown = GameObject.Find(rest);
+				return rest.Length > 0 && shown == null ? "No object " + rest + "." : Show(shown);
 			default:
 				return "Commands: frames N, hold/release BUTTON, axis NAME VALUE, key NAME, click NAME, slider VALUE, send OBJECT METHOD [ARG], load SCENE, show [OBJECT].";
 		}

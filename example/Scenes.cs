@@ -103,7 +103,10 @@ public static class Scenes
 		GameObject player = Make("Player", 0, 0, 0, null, "Player");
 		Player playerScript = With<Player>(player);
 		With<Animator>(player);
-		With<Rigidbody>(player);
+		// Locked as in the menu until ProgramLogic's first Update.
+		Rigidbody body = With<Rigidbody>(player);
+		body.isKinematic = true;
+		body.useGravity = false;
 		Solid(player);
 		With<AudioSource>(player);
 		playerScript.audioClip = new[] { new AudioClip("Jet", 1f), new AudioClip("Hit", 1f) };

@@ -32,6 +32,23 @@ static class Game
 		return Object.FindObjectsOfType(typeof(GameObject)).Cast<GameObject>().Where(g => g.name == name).ToArray();
 	}
 
+	public static Player Player { get { return Find<Player>(); } }
+	public static ProgramLogic Logic { get { return Find<ProgramLogic>(); } }
+
+	public static Gate[] Gates
+	{
+		get
+		{
+			GameSpawner spawner = Logic.gateSpawner.GetComponent<GameSpawner>();
+			return spawner.easyParts.Concat(spawner.mediumParts).Concat(spawner.hardParts).Select(g => g.GetComponent<Gate>()).ToArray();
+		}
+	}
+
+	public static GameObject Spawn(GameObject prefab, float x, float y, float z)
+	{
+		return (GameObject)Object.Instantiate(prefab, new Vector3(x, y, z), Quaternion.identity);
+	}
+
 	public static string Text(string name)
 	{
 		return GameObject.Find(name).GetComponent<UnityEngine.UI.Text>().text;
