@@ -22,4 +22,22 @@ public class LevelTests
 		// New parts keep coming in at the spawner.
 		Assert.InRange(Game.Named("Easy Gate 0(Clone)").Length, 4, 5);
 	}
+
+	[Fact]
+	public void GateSpawnPointsAreFilledFromTheGatesLists()
+	{
+		Game.Start();
+		Game.Run("frames 2");
+		Transform[] points = Game.Named("Easy Gate 0(Clone)")[0].transform.Cast<Transform>().ToArray();
+		Renderer[] backProps = points.Where(p => p.tag == "Spawn_BackProp").Select(p => p.GetChild(0).GetComponent<Renderer>()).ToArray();
+		Assert.Equal(new[] { 0, -1, -2 }, backProps.Select(r => r.sortingOrder));
+		Assert.Equal(new[] { -10, -11 }, points.Where(p => p.tag == "Spawn_BackProp2").Select(p => p.GetChild(0).renderer.sortingOrder));
+		Assert.All(backProps, r => Assert.Equal("Back Props", r.sortingLayerName));
+		Assert.All(backProps, r => Assert.InRange(r.transform.localScale.x, 1.8f, 2.2f));
+		Transform item = points.Where(p => p.tag == "Spawn_Item" && p.gameObject.activeSelf).Single();
+		Assert.Equal("Bubble(Clone)", item.GetChild(0).name);
+		Assert.Equal("Pigeon(Clone)", points.Single(p => p.tag == "Spawn_Character").GetChild(0).name);
+		Assert.Equal("Spikes(Clone)", points.Single(p => p.tag == "Spawn_Character_Static").GetChild(0).name);
+		Assert.Equal(5, points.Single(p => p.name == "Crate Spawn").GetChild(0).renderer.sortingOrder);
+	}
 }
