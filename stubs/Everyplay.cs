@@ -5,8 +5,8 @@ using UnityEngine;
 
 public static class Everyplay
 {
-	public static bool isRecording;
-	public static bool hasLastRecording;
+	static bool isRecording;
+	static bool hasLastRecording;
 
 	public static void StartRecording()
 	{

@@ -39,7 +39,11 @@ namespace UnityEngine
 		// Active objects of the scene only.
 		public static Object[] FindObjectsOfType(Type type)
 		{
-			return PlayerLoop.AllOfType(type).Where(o => !((o as Component)?.gameObject ?? (GameObject)o).asset && ((o as Component)?.gameObject ?? (GameObject)o).activeInHierarchy).ToArray();
+			return PlayerLoop.AllOfType(type).Where(o =>
+			{
+				GameObject g = o as GameObject ?? ((Component)o).gameObject;
+				return !g.asset && g.activeInHierarchy;
+			}).ToArray();
 		}
 	}
 
