@@ -72,14 +72,14 @@ namespace UnityEngine
 			labels.Clear(); buttons.Clear(); lines.Clear();
 			Time.deltaTime = frameTime * Time.timeScale;
 			Time.time += Time.deltaTime;
-			foreach (MonoBehaviour m in Live()) if (!m.started && Runs(m)) { m.started = true; Send(m, "Start"); }
+			foreach (MonoBehaviour m in Live()) Begin(m);
 			if (Time.timeScale > 0)
 			{
-				foreach (MonoBehaviour m in Live()) if (Runs(m)) Send(m, "FixedUpdate");
+				foreach (MonoBehaviour m in Live()) if (Begin(m)) Send(m, "FixedUpdate");
 				Step();
 			}
-			foreach (MonoBehaviour m in Live()) if (Runs(m)) Send(m, "Update");
-			foreach (MonoBehaviour m in Live()) if (Runs(m)) Send(m, "OnGUI");
+			foreach (MonoBehaviour m in Live()) if (Begin(m)) Send(m, "Update");
+			foreach (MonoBehaviour m in Live()) if (Begin(m)) Send(m, "OnGUI");
 			Input.down.Clear(); clicks.Clear();
 			foreach (KeyValuePair<Object, float> d in doomed.Where(d => d.Value <= Time.time + 1e-4f).ToList()) { doomed.Remove(d); DestroyNow(d.Key); }
 			if (pendingLoad != null) Load(pendingLoad);
@@ -87,6 +87,14 @@ namespace UnityEngine
 
 		static List<MonoBehaviour> Live() { return objects.Where(o => !o.asset).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList(); }
 		static bool Runs(MonoBehaviour m) { return !m.destroyed && m.awoken && m.enabled && m.gameObject.activeInHierarchy; }
+
+		// A script that runs gets its Start before its first message, whenever in the frame it came
+		// to life; true while it still runs.
+		static bool Begin(MonoBehaviour m)
+		{
+			if (Runs(m) && !m.started) { m.started = true; Send(m, "Start"); }
+			return Runs(m);
+		}
 
 		static void Step()
 		{

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -39,5 +40,24 @@ public class LevelTests
 		Assert.Equal("Pigeon(Clone)", points.Single(p => p.tag == "Spawn_Character").GetChild(0).name);
 		Assert.Equal("Spikes(Clone)", points.Single(p => p.tag == "Spawn_Character_Static").GetChild(0).name);
 		Assert.Equal(5, points.Single(p => p.name == "Crate Spawn").GetChild(0).renderer.sortingOrder);
+	}
+
+	[Fact]
+	public void PlayRunsThroughEveryEasyGateWithoutAScriptError()
+	{
+		Game.Start();
+		Game.Run("click Play", "frames 1");
+		// Out of the gates' plane, so that nothing it meets kills it.
+		Game.Player.transform.position = new Vector3(0, 0, -50);
+		string[] easy = Game.Logic.gateSpawner.GetComponent<GameSpawner>().easyParts.Select(g => g.name + "(Clone)").ToArray();
+		HashSet<string> seen = new HashSet<string>();
+		for (int i = 0; i < 60 && !easy.All(seen.Contains); i++)
+		{
+			Game.Run("frames 50");
+			seen.UnionWith(Object.FindObjectsOfType(typeof(Gate)).Select(g => g.name));
+		}
+		Assert.Superset(new HashSet<string>(easy), seen);
+		Assert.False(Game.Player.isDead);
+		Assert.Empty(PlayerLoop.errors);
 	}
 }
