@@ -15,7 +15,13 @@ public static class Program
 	{
 		Scenes.debug = args.Contains("--debug");
 		Scenes.Register();
-		PlayerLoop.Start(args.FirstOrDefault(a => !a.StartsWith("--")) ?? "Default");
+		string scene = args.FirstOrDefault(a => !a.StartsWith("--")) ?? "Default";
+		if (!PlayerLoop.Registered(scene))
+		{
+			Console.WriteLine("No scene " + scene + ".");
+			return;
+		}
+		PlayerLoop.Start(scene);
 		string line;
 		while (!PlayerLoop.quit && (line = Console.ReadLine()) != null)
 		{
@@ -33,10 +39,14 @@ public static class Program
 		string[] words = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 		if (words.Length == 0) return "";
 		string rest = string.Join(" ", words.Skip(1));
+		int count;
+		float value;
+		KeyCode key;
 		switch (words[0])
 		{
 			case "frames":
-				PlayerLoop.Frames(int.Parse(rest));
+				if (!int.TryParse(rest, out count)) return "Not a number: " + rest + ".";
+				PlayerLoop.Frames(count);
 				return "";
 			case "hold":
 				PlayerLoop.Hold(rest);
@@ -45,22 +55,26 @@ public static class Program
 				PlayerLoop.Release(rest);
 				return "";
 			case "axis":
-				PlayerLoop.Axis(string.Join(" ", words.Skip(1).Take(words.Length - 2)), float.Parse(words.Last(), CultureInfo.InvariantCulture));
+				if (!Number(words.Last(), out value)) return "Not a number: " + words.Last() + ".";
+				PlayerLoop.Axis(string.Join(" ", words.Skip(1).Take(words.Length - 2)), value);
 				return "";
 			case "key":
-				PlayerLoop.Key((KeyCode)Enum.Parse(typeof(KeyCode), rest));
+				if (!Enum.TryParse(rest, out key) || !Enum.IsDefined(typeof(KeyCode), key)) return "No key " + rest + ".";
+				PlayerLoop.Key(key);
 				return "";
 			case "click":
 				return Click(rest);
 			case "slider":
-				Scenes.slider(float.Parse(rest, CultureInfo.InvariantCulture));
+				if (!Number(rest, out value)) return "Not a number: " + rest + ".";
+				Scenes.slider(value);
 				return "";
 			case "send":
 				GameObject target = GameObject.Find(words.Length > 1 ? words[1].Replace('_', ' ') : "");
 				if (target == null) return "No object " + words.ElementAtOrDefault(1) + ".";
-				target.SendMessage(words.ElementAtOrDefault(2) ?? "", words.Length > 3 ? Argument(words[3]) : null);
+				target.SendMessage(words.ElementAtOrDefault(2) ?? "", words.Length > 3 ? Argument(string.Join(" ", words.Skip(3))) : null);
 				return "";
 			case "load":
+				if (!PlayerLoop.Registered(rest)) return "No scene " + rest + ".";
 				Application.LoadLevel(rest);
 				PlayerLoop.Frame();
 				return "";
@@ -77,8 +91,13 @@ public static class Program
 		int i;
 		float f;
 		if (int.TryParse(word, out i)) return i;
-		if (float.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out f)) return f;
+		if (Number(word, out f)) return f;
 		return word;
+	}
+
+	static bool Number(string word, out float value)
+	{
+		return float.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
 	}
 
 	// A scene's button when it is shown, else the immediate-mode GUI button with that label.

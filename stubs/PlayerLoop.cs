@@ -27,6 +27,7 @@ namespace UnityEngine
 		internal static readonly HashSet<string> clicks = new HashSet<string>();
 
 		public static void Register(string name, Action builder) { scenes[name] = builder; }
+		public static bool Registered(string name) { return scenes.ContainsKey(name); }
 
 		// Starts afresh: time, gravity, input and randomness reset, then the scene loads.
 		public static void Start(string scene, int seed = 0)

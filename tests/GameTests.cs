@@ -203,4 +203,20 @@ public class GameTests
 		Assert.Empty(Game.Named("Jet Effect(Clone)"));
 		Assert.Empty(Game.Named("Death Effect(Clone)"));
 	}
+
+	[Fact]
+	public void ExampleAnswersALineItCannotRunAndSendsTheRestOfTheLine()
+	{
+		Game.Start();
+		Game.Run("frames 2");
+		GameObject gate = GameObject.Find("Easy Gate 0(Clone)");
+		Assert.Equal("Not a number: x.", Program.Command("frames x"));
+		Assert.Equal("No key Foo.", Program.Command("key Foo"));
+		Assert.Equal("No scene Nowhere.", Program.Command("load Nowhere"));
+		Assert.True(gate != null);
+		Game.Run("send Easy_Gate_0(Clone) SetNotActiveByName Character Static");
+		Transform[] points = gate.transform.Cast<Transform>().ToArray();
+		Assert.False(points.Single(p => p.name == "Character Static").gameObject.activeSelf);
+		Assert.True(points.Single(p => p.name == "Character").gameObject.activeSelf);
+	}
 }
