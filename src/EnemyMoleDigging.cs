@@ -47,7 +47,7 @@ public class EnemyMoleDigging : MonoBehaviour {
 
 	public void PlayerRandomAnimation() {
 		// Index 0 is never chosen here, because the integer Random.Range excludes its upper bound
-		// and starts at 1; a list with one entry always plays that entry.
+		// and starts at 1; needs at least two entries.
 		anim.Play (animationList [Random.Range (1, animationList.Length)]);	
 	}
 	

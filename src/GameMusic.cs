@@ -66,8 +66,8 @@ public class GameMusic : MonoBehaviour {
     void PlayGameMusic()
     {
         // Stopping first makes isPlaying false, so the Dead case below always saves and plays the
-        // death clip.
-        if(programLogic.gameState  == ProgramLogic.GameState.Playing || programLogic.gameState  == ProgramLogic.GameState.Dead)
+        // death clip, and a game track ends when play is left for a menu.
+        if(programLogic.gameState  == ProgramLogic.GameState.Playing || programLogic.gameState  == ProgramLogic.GameState.Dead || oldGameState == ProgramLogic.GameState.Playing)
         {
             audio.Stop();
         }

@@ -255,16 +255,21 @@ public class GameSpawner : MonoBehaviour
   Bounds GetBoundsOfGameObject(GameObject gameObject)
   {
     Vector3 centroid = Vector3.zero;
+    int renderers = 0;
 
     foreach (Transform transform in gameObject.transform)
     {
       if (transform.gameObject.GetComponent<Renderer>() != null)
       {
         centroid += transform.gameObject.renderer.bounds.center;
+        renderers++;
       }
     }
   
-    centroid /= gameObject.transform.childCount;
+    if (renderers > 0)
+    {
+      centroid /= renderers;
+    }
   
     Bounds bounds = new Bounds(centroid, Vector3.zero);
   
@@ -404,25 +409,35 @@ public class GameSpawner : MonoBehaviour
     
     if (prob > easyPartsX && prob < easyPartsY && easyParts.Count > 0)
     {
-      // Every part needs a Gate. Excluded parts and parts named like the current one are skipped.
+      // Every part needs a Gate. Excluded parts and parts named like the current one are skipped;
+      // when that leaves none, the current part is kept.
       List<GameObject> possibleObjectsEasy = new List<GameObject>(easyParts.Where(p => (!p.gameObject.GetComponent<Gate>().excludeGate && p.gameObject.name != spawnObject.name)));
       possibleObjectsEasy = RandomizeGameObjectList(possibleObjectsEasy);
       int randomEasyObject = UnityEngine.Random.Range(0, possibleObjectsEasy.Count);
-      return possibleObjectsEasy[randomEasyObject];
+      if (possibleObjectsEasy.Count > 0)
+      {
+        return possibleObjectsEasy[randomEasyObject];
+      }
     }
     else if (prob > mediumPartsX && prob < mediumPartsY && mediumParts.Count > 0)
     {
       List<GameObject> possibleObjectsMedium =  new List<GameObject>(mediumParts.Where(p => (!p.gameObject.GetComponent<Gate>().excludeGate && p.gameObject.name != spawnObject.name)));
       possibleObjectsMedium = RandomizeGameObjectList(possibleObjectsMedium);
       int randomMediumObject = UnityEngine.Random.Range(0, possibleObjectsMedium.Count);
-      return possibleObjectsMedium[randomMediumObject];
+      if (possibleObjectsMedium.Count > 0)
+      {
+        return possibleObjectsMedium[randomMediumObject];
+      }
     }
     else if (prob > hardPartsX && prob < hardPartsY && hardParts.Count > 0)
     {
       List<GameObject> possibleObjectsHard = new List<GameObject>(hardParts.Where(p => (!p.gameObject.GetComponent<Gate>().excludeGate && p.gameObject.name != spawnObject.name)));
       possibleObjectsHard = RandomizeGameObjectList(possibleObjectsHard);
       int randomHardObject = UnityEngine.Random.Range(0, possibleObjectsHard.Count);
-      return possibleObjectsHard[randomHardObject];
+      if (possibleObjectsHard.Count > 0)
+      {
+        return possibleObjectsHard[randomHardObject];
+      }
     }
     return spawnObject;
   }

@@ -26,6 +26,15 @@ public class DemoTests
 		Game.Run("frames 100");
 		Assert.Empty(Game.Named("Bullet(Clone)"));
 		Assert.Empty(Game.Named("Crate(Clone)"));
+		// Presses made while no physics step runs are used at the next step.
+		CircularGravityForce.SceneTimeScale scale = GameObject.Find("World").GetComponent<CircularGravityForce.SceneTimeScale>();
+		scale.time = 0;
+		Game.Run("frames 1", "hold Fire1", "hold Fire2", "frames 1", "release Fire1", "release Fire2");
+		Assert.Empty(Game.Named("Bullet(Clone)"));
+		scale.time = 1;
+		Game.Run("frames 2");
+		Assert.Single(Game.Named("Bullet(Clone)"));
+		Assert.Single(Game.Named("Crate(Clone)"));
 
 		Game.Run("axis Horizontal 1", "frames 10");
 		Assert.True(field.transform.position.x > 0.3f);
@@ -54,17 +63,20 @@ public class DemoTests
 	{
 		Game.Start("StickyStickStuckDemo");
 		GameObject stickman = GameObject.Find("Stickman"), bow = GameObject.Find("Bow");
-		Game.Run("frames 1", "axis Horizontal 1", "frames 5");
+		Game.Run("frames 1", "axis Horizontal 1", "hold Jump", "frames 5", "release Jump");
 		Assert.Equal(0, Time.timeScale);
 		Assert.Equal(Vector3.zero, stickman.rigidbody.velocity);
+		Assert.Empty(Game.Named("Arrow(Clone)"));
 		Assert.Contains("PLAY", PlayerLoop.buttons);
-		Game.Run("click PLAY", "frames 2");
+		Game.Run("click PLAY", "frames 3");
 		Assert.Equal(1, Time.timeScale);
 		Assert.Null(GameObject.Find("Play Button").GetComponent<StickyStickStuckPackage.StickmanPlayButton>());
-
-		Game.Run("hold Jump", "frames 1", "release Jump", "hold Jump", "frames 1");
+		// The press made while paused is used at the first step.
 		Assert.Single(Game.Named("Arrow(Clone)"));
-		Game.Run("frames 30", "release Jump", "hold Jump", "frames 1", "release Jump");
+
+		Game.Run("hold Jump", "frames 1", "release Jump", "frames 1");
+		Assert.Single(Game.Named("Arrow(Clone)"));
+		Game.Run("frames 30", "hold Jump", "frames 2", "release Jump");
 		Assert.Equal(2, Game.Named("Arrow(Clone)").Length);
 		Assert.True(stickman.rigidbody.velocity.x > 10);
 		Assert.True(bow.transform.localEulerAngles.y > 5);

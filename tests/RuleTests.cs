@@ -38,6 +38,35 @@ public class RuleTests
 		Assert.Equal(new[] { "Easy Gate 3", "Hard Gate" }, played.Take(2));
 		Assert.True(played.Length > 4);
 		Assert.All(played, name => Assert.Contains(name, new[] { "Easy Gate 0", "Easy Gate 3", "Hard Gate" }));
+
+		// Every roll lands on the hard tier, whose one part is the current one: it is kept.
+		GameSpawner spawner = Game.Logic.gateSpawner.GetComponent<GameSpawner>();
+		Game.Logic.timeSeqDifficultyCounter = 25;
+		spawner.easyPartsY = spawner.mediumPartsY = spawner.hardPartsX = 0;
+		spawner.hardPartsY = 300;
+		spawner.spawnObject = spawner.hardParts[0];
+		int hard = Game.Named("Hard Gate(Clone)").Length;
+		Game.Run("frames 300");
+		Assert.Empty(PlayerLoop.errors);
+		Assert.True(Game.Named("Hard Gate(Clone)").Length > hard);
+	}
+
+	[Fact]
+	public void ObjectSizeIsMeasuredOverTheRenderedChildren()
+	{
+		Game.Start();
+		GameObject part = PlayerLoop.Prefab(new GameObject("Part"));
+		GameObject rendered = new GameObject("Rendered");
+		rendered.AddComponent<SpriteRenderer>();
+		rendered.transform.parent = part.transform;
+		rendered.transform.localScale = new Vector3(4, 1, 1);
+		new GameObject("Spawn Point").transform.parent = part.transform;
+		part.transform.position = new Vector3(10, 0, 0);
+		GameSpawner spawner = new GameObject("Spawner").AddComponent<GameSpawner>();
+		spawner.spawnObject = part;
+		spawner.useObjectSize = true;
+		Game.Run("frames 1");
+		Assert.Equal(4f, spawner.size, 3);
 	}
 
 	[Fact]

@@ -6,6 +6,7 @@ namespace CircularGravityForce{
 		public string inputControl = "Jump";
 		public float bulletPower = 1000f;
 		public float bulletLife = 10f;
+		private bool fire;
 		
 		// Use this for initialization
 		void Start () {
@@ -14,10 +15,16 @@ namespace CircularGravityForce{
 		
 		// Update is called once per frame
 		void Update () {
+			// A press lasts one frame, which may hold no physics step or several, so it is kept
+			// here for the next FixedUpdate.
+			if (Input.GetButtonDown(inputControl)){
+				fire = true;
+			}
 		}
 		
 		void FixedUpdate(){
-			if (Input.GetButtonDown(inputControl)){
+			if (fire){
+				fire = false;
 				GameObject bulletObject = Instantiate(bullet, transform.position, transform.rotation) as GameObject;
 				Rigidbody[] rigidbodies = bulletObject.GetComponentsInChildren<Rigidbody>();
 				

@@ -5,6 +5,7 @@ namespace CircularGravityForce{
 		public GameObject spawnObject;
 		public string inputControl = "Jump";
 		public float spawnLife = 10f;
+		private bool spawn;
 		
 		// Use this for initialization
 		void Start () {
@@ -13,11 +14,16 @@ namespace CircularGravityForce{
 		
 		// Update is called once per frame
 		void Update () {
-		
+			// A press lasts one frame, which may hold no physics step or several, so it is kept
+			// here for the next FixedUpdate.
+			if (Input.GetButtonDown(inputControl)){
+				spawn = true;
+			}
 		}
 		
 		void FixedUpdate(){
-			if (Input.GetButtonDown(inputControl)){
+			if (spawn){
+				spawn = false;
 				GameObject gameObject = Instantiate(spawnObject, transform.position, transform.rotation) as GameObject;
 				
 				// Each copy is destroyed spawnLife seconds later, so repeated presses don't pile

@@ -6,6 +6,7 @@ namespace StickyStickStuckPackage{
 		public string inputControl = "Jump";
 		public float bulletPower = 1000f;
 		public float arrowLife = 30f;
+		private bool fire;
 		
 		// Use this for initialization
 		void Start () {
@@ -14,10 +15,16 @@ namespace StickyStickStuckPackage{
 		
 		// Update is called once per frame
 		void Update () {
+			// A press lasts one frame, which may hold no physics step or several, so it is kept
+			// here for the next FixedUpdate.
+			if (Input.GetButtonDown(inputControl)){
+				fire = true;
+			}
 		}
 		
 		void FixedUpdate(){
-			if (Input.GetButtonDown(inputControl)){
+			if (fire){
+				fire = false;
 				
 				// This requires a parent with an Animation component.
 				Animation animation = transform.parent.GetComponent<Animation>();

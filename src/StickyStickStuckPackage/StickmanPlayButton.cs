@@ -23,7 +23,10 @@ namespace StickyStickStuckPackage{
 		}
 		
 		void OnGUI(){
-			togglePlay = GUI.Button(new Rect(Screen.width/2 - 70, Screen.height/2 - 20, 140, 40), "PLAY");
+			// OnGUI runs for several events a frame, so only a click sets the flag.
+			if(GUI.Button(new Rect(Screen.width/2 - 70, Screen.height/2 - 20, 140, 40), "PLAY")){
+				togglePlay = true;
+			}
 		}
 	}
 }
