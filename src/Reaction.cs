@@ -17,7 +17,7 @@ public enum ObjectType {Death, Heal};
 
 	void Awake () {
 
-		anim = GetComponent<Animator>() as Animator;
+		anim = GetComponent<Animator>();
 		
 	}
     // Use this for initialization
