@@ -328,23 +328,23 @@ public class ProgramLogic : MonoBehaviour {
     {
         // Resources.FindObjectsOfTypeAll also returns inactive objects and assets, so prefabs with
         // overrideSpeed are changed too.
-        UnityEngine.Object[] objects = Resources.FindObjectsOfTypeAll(typeof(GameSpawner));
+        UnityEngine.Object[] gameSpawners = Resources.FindObjectsOfTypeAll(typeof(GameSpawner));
 
-        foreach (GameSpawner gameObj in objects)
+        foreach (GameSpawner gameSpawner in gameSpawners)
         {
-            if (gameObj.overrideSpeed == true)
+            if (gameSpawner.overrideSpeed == true)
             {
-                gameObj.speed = speed;
+                gameSpawner.speed = speed;
             }
         }
 
-        UnityEngine.Object[] objects2 = Resources.FindObjectsOfTypeAll(typeof(ScrollLevel));
+        UnityEngine.Object[] scrollLevels = Resources.FindObjectsOfTypeAll(typeof(ScrollLevel));
 
-        foreach (ScrollLevel gameObj in objects2)
+        foreach (ScrollLevel scrollLevel in scrollLevels)
         {
-            if (gameObj.overrideSpeed == true)
+            if (scrollLevel.overrideSpeed == true)
             {
-                gameObj.speed = speed;
+                scrollLevel.speed = speed;
             }
         }
 
@@ -352,13 +352,13 @@ public class ProgramLogic : MonoBehaviour {
 
     void SetLevelStop()
     {
-        UnityEngine.Object[] objects = Resources.FindObjectsOfTypeAll(typeof(ScrollLevel));
+        UnityEngine.Object[] scrollLevels = Resources.FindObjectsOfTypeAll(typeof(ScrollLevel));
 
-        foreach (ScrollLevel gameObj in objects)
+        foreach (ScrollLevel scrollLevel in scrollLevels)
         {
-            if (gameObj.transform.gameObject.tag != "Skybox")
+            if (scrollLevel.transform.gameObject.tag != "Skybox")
             {
-                gameObj.speed = 0;
+                scrollLevel.speed = 0;
             }
 
         }
@@ -457,12 +457,12 @@ public class ProgramLogic : MonoBehaviour {
     /// <summary>
     /// Each pair is an X-&gt;Y range on the gate spawner, shown as such in the debug overlay.
     /// </summary>
-    void SetPart(int easyPartsX, int easyPartY, int mediumPartsX, int mediumPartsY, int hardPartsX, int hardPartsY)
+    void SetPart(int easyPartsX, int easyPartsY, int mediumPartsX, int mediumPartsY, int hardPartsX, int hardPartsY)
     {
         GameSpawner gateGameSpawner = gateSpawner.GetComponent<GameSpawner>();
 
         gateGameSpawner.easyPartsX = easyPartsX;
-        gateGameSpawner.easyPartsY = easyPartY;
+        gateGameSpawner.easyPartsY = easyPartsY;
         gateGameSpawner.mediumPartsX = mediumPartsX;
         gateGameSpawner.mediumPartsY = mediumPartsY;
         gateGameSpawner.hardPartsX = hardPartsX;
