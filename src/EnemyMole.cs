@@ -62,8 +62,8 @@ public class EnemyMole : MonoBehaviour {
 						gameObject.transform.parent.gameObject.SetActive(false);
 					}
 				}
-				foreach(CollisionCheck cChec in collisionChecks) {
-					cChec.hit = false;
+				foreach(CollisionCheck collisionCheck in collisionChecks) {
+					collisionCheck.hit = false;
 				}
 			}			
 		}
