@@ -24,11 +24,11 @@ namespace CircularGravityForce{
 		void FixedUpdate(){
 			if (spawn){
 				spawn = false;
-				GameObject gameObject = Instantiate(spawnObject, transform.position, transform.rotation) as GameObject;
+				GameObject spawnedObject = Instantiate(spawnObject, transform.position, transform.rotation) as GameObject;
 				
 				// Each copy is destroyed spawnLife seconds later, so repeated presses don't pile
 				// up objects.
-				DestroyObject(gameObject, spawnLife);
+				DestroyObject(spawnedObject, spawnLife);
 			}
 		}
 	}
