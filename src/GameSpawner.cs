@@ -199,7 +199,7 @@ public class GameSpawner : MonoBehaviour
   /// When useObjectSize is set, size is re-measured for every part, so the spacing follows the part
   /// just picked.
   /// </summary>
-  void GetAndSetDirection(GameObject gameObject)
+  void GetAndSetDirection(GameObject part)
   {
     switch(direction)
     {
@@ -207,42 +207,42 @@ public class GameSpawner : MonoBehaviour
         vectorDirection = Vector3.up;
         if(useObjectSize)
         {
-          size = GetBoundsOfGameObject(gameObject).size.y;
+          size = GetBoundsOfGameObject(part).size.y;
         }
         break;
       case Direction.Down:
         vectorDirection = Vector3.down;
         if(useObjectSize)
         {
-          size = GetBoundsOfGameObject(gameObject).size.y;
+          size = GetBoundsOfGameObject(part).size.y;
         }
         break;
       case Direction.Forward:
         vectorDirection = Vector3.forward;
         if(useObjectSize)
         {
-          size = GetBoundsOfGameObject(gameObject).size.z;
+          size = GetBoundsOfGameObject(part).size.z;
         }
         break;
       case Direction.Back:
         vectorDirection = Vector3.back;
         if(useObjectSize)
         {
-          size = GetBoundsOfGameObject(gameObject).size.z;
+          size = GetBoundsOfGameObject(part).size.z;
         }
         break;
       case Direction.Left:
         vectorDirection = Vector3.left;
         if(useObjectSize)
         {
-          size = GetBoundsOfGameObject(gameObject).size.x;
+          size = GetBoundsOfGameObject(part).size.x;
         }
         break;
       case Direction.Right:
         vectorDirection = Vector3.right;
         if(useObjectSize)
         {
-          size = GetBoundsOfGameObject(gameObject).size.x;
+          size = GetBoundsOfGameObject(part).size.x;
         }
         break;
     }
@@ -252,16 +252,16 @@ public class GameSpawner : MonoBehaviour
   /// Only direct children with a Renderer are measured, not the object's own renderer. The bounds
   /// start at the centroid with zero size and grow to enclose each child.
   /// </summary>
-  Bounds GetBoundsOfGameObject(GameObject gameObject)
+  Bounds GetBoundsOfGameObject(GameObject part)
   {
     Vector3 centroid = Vector3.zero;
     int renderers = 0;
 
-    foreach (Transform transform in gameObject.transform)
+    foreach (Transform child in part.transform)
     {
-      if (transform.gameObject.GetComponent<Renderer>() != null)
+      if (child.gameObject.GetComponent<Renderer>() != null)
       {
-        centroid += transform.gameObject.renderer.bounds.center;
+        centroid += child.gameObject.renderer.bounds.center;
         renderers++;
       }
     }
@@ -273,29 +273,29 @@ public class GameSpawner : MonoBehaviour
   
     Bounds bounds = new Bounds(centroid, Vector3.zero);
   
-    foreach (Transform transform in gameObject.transform)
+    foreach (Transform child in part.transform)
     {
-      if (transform.gameObject.GetComponent<Renderer>() != null)
+      if (child.gameObject.GetComponent<Renderer>() != null)
       {
-        bounds.Encapsulate(transform.gameObject.renderer.bounds);
+        bounds.Encapsulate(child.gameObject.renderer.bounds);
       }
     }
     
     return bounds;
   }
   
-  void AddScrollComponentsAndSetup(GameObject gameObject)
+  void AddScrollComponentsAndSetup(GameObject part)
   {
     // Components are added only once. An object that already has a ScrollLevel keeps its existing
     // settings.
-    if (gameObject.GetComponent<ScrollLevel>() == null)
+    if (part.GetComponent<ScrollLevel>() == null)
     {
-      ScrollLevel scrollLevel = gameObject.AddComponent<ScrollLevel>();
+      ScrollLevel scrollLevel = part.AddComponent<ScrollLevel>();
       scrollLevel.speed = speed;
       scrollLevel.direction = vectorDirection;
       scrollLevel.overrideSpeed = overrideSpeed;
       
-      DestroyOverDistance destroyOverDistance = gameObject.AddComponent<DestroyOverDistance>();
+      DestroyOverDistance destroyOverDistance = part.AddComponent<DestroyOverDistance>();
       destroyOverDistance.distance = maxDistance;
       // This is the spawner's position, not the new object's.
       destroyOverDistance.startLocation = transform.position;
@@ -310,11 +310,11 @@ public class GameSpawner : MonoBehaviour
     objectsSpawned.AddRange(mediumParts);
     objectsSpawned.AddRange(hardParts);
     
-    foreach (GameObject gameObject in objectsSpawned)
+    foreach (GameObject part in objectsSpawned)
     {
-      if (gameObject.name == gameObjectName)
+      if (part.name == gameObjectName)
       {
-        return gameObject;
+        return part;
       }
     }
     
@@ -337,9 +337,9 @@ public class GameSpawner : MonoBehaviour
     
     int index = 0;
     
-    foreach (GameObject gameObject in objectsSpawned)
+    foreach (GameObject part in objectsSpawned)
     {
-      if (gameObject == spawnObject)
+      if (part == spawnObject)
       {
         break;
       }
@@ -376,9 +376,9 @@ public class GameSpawner : MonoBehaviour
     
     int index = 0;
     
-    foreach (GameObject gameObject in objectsSpawned)
+    foreach (GameObject part in objectsSpawned)
     {
-      if (gameObject == spawnObject)
+      if (part == spawnObject)
       {
         break;
       }
