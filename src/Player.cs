@@ -63,10 +63,10 @@ public class Player : MonoBehaviour {
 		CheckIfDead (collision.gameObject);
 	}
 
-	private void CheckIfDead(GameObject gameObject){
+	private void CheckIfDead(GameObject other){
 		// Any contact except the player, items or walls kills the player, and only while still
 		// alive.
-		if(gameObject.tag != tagPlayer && gameObject.tag != tagItem && gameObject.tag != tagWall && isDead == false) {
+		if(other.tag != tagPlayer && other.tag != tagItem && other.tag != tagWall && isDead == false) {
 			isDead = true;
 		}
 	}

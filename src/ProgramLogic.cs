@@ -292,9 +292,9 @@ public class ProgramLogic : MonoBehaviour {
         }
     }
 
-    void ClearAllComponents(GameObject gameObject)
+    void ClearAllComponents(GameObject target)
     {
-        Component[] components = gameObject.GetComponents(typeof(MonoBehaviour));
+        Component[] components = target.GetComponents(typeof(MonoBehaviour));
 
         for (int i = 0; i < components.Length; i++)
         {
